@@ -1829,9 +1829,9 @@ namespace pimnote
             tb.MouseMove += new System.Windows.Forms.MouseEventHandler(this.tab_MouseMove);
             tb.KeyPress += new System.Windows.Forms.KeyPressEventHandler(this.tab_KeyPress);
 
-            tabControl1.TabPages.Add(tp);
             tp.Controls.Add(tb);
             tp.Name = myfile;
+            tabControl1.TabPages.Add(tp);
             
             // Names over 30 characters are cut to 27 plus "..." to fit, with the full name in the
             // tooltip.

@@ -1,0 +1,129 @@
+using System;
+using System.IO;
+using System.Linq;
+using System.Reflection;
+using System.Threading;
+using System.Windows.Forms;
+
+namespace pimnote.Tests
+{
+    /// <summary>
+    /// Form1 started as Program starts it, on its own STA thread with a message loop; the test
+    /// drives it through its own controls on that thread.
+    /// </summary>
+    public sealed class Pim : IDisposable
+    {
+        public static string Store { get { return Path.Combine(Environment.GetFolderPath(Environment.SpecialFolder.ApplicationData), "PimNote"); } }
+
+        public Form1 Form;
+        readonly Thread ui;
+        readonly ManualResetEvent shown = new ManualResetEvent(false);
+
+        static Pim()
+        {
+            Application.EnableVisualStyles();
+            Application.SetCompatibleTextRenderingDefault(false);
+        }
+
+        /// <summary>Starts the window; fresh forgets what an earlier start left in the store.</summary>
+        public Pim(bool fresh = true)
+        {
+            if (fresh && Directory.Exists(Store)) Directory.Delete(Store, true);
+            ui = new Thread(() =>
+            {
+                Form = new Form1();
+                Form.Shown += (s, e) => shown.Set();
+                Application.Run(Form);
+            });
+            ui.SetApartmentState(ApartmentState.STA);
+            ui.IsBackground = true;
+            ui.Start();
+            if (!shown.WaitOne(20000)) throw new TimeoutException("Form1 did not show");
+        }
+
+        public T Do<T>(Func<T> f) { return (T)Form.Invoke(f); }
+        public void Do(Action a) { Form.Invoke(a); }
+
+        /// <summary>A control or field of Form1 by its name in the Designer or the code.</summary>
+        public T Get<T>(string name)
+        {
+            return (T)typeof(Form1).GetField(name, BindingFlags.Instance | BindingFlags.NonPublic).GetValue(Form);
+        }
+
+        public void Click(string item) { Do(() => Get<ToolStripItem>(item).PerformClick()); }
+
+        public TabControl Tabs { get { return Get<TabControl>("tabControl1"); } }
+        public RichTextBox Text { get { return Do(() => (RichTextBox)Tabs.SelectedTab.Controls[0]); } }
+        public string[] TabNames { get { return Do(() => Tabs.TabPages.Cast<TabPage>().Select(t => t.Name).ToArray()); } }
+
+        /// <summary>Waits until the condition, checked on the form's thread, holds.</summary>
+        public void Until(Func<bool> cond, int ms = 10000)
+        {
+            DateTime end = DateTime.Now.AddMilliseconds(ms);
+            while (!Do(cond))
+            {
+                if (DateTime.Now > end) throw new TimeoutException("condition not met");
+                Thread.Sleep(50);
+            }
+        }
+
+        /// <summary>
+        /// Answers the next message box with the button that has the given text and returns its
+        /// message. Call before the action that shows it; Wait on the result.
+        /// </summary>
+        public Func<string> Answer(string button)
+        {
+            string seen = null;
+            Form1 owner = Form;
+            Thread t = new Thread(() =>
+            {
+                DateTime end = DateTime.Now.AddSeconds(15);
+                while (seen == null && DateTime.Now < end)
+                {
+                    Thread.Sleep(100);
+                    try
+                    {
+                        owner.BeginInvoke((MethodInvoker)delegate
+                        {
+                            Form box = Application.OpenForms.Cast<Form>().FirstOrDefault(f => f != owner && f.Visible && f.GetType().Name.Contains("MessageBox"));
+                            if (box == null || seen != null) return;
+                            seen = string.Join("\n", all(box).OfType<Label>().Select(l => l.Text).Concat(new[] { msg_text(box) }).Where(s => !string.IsNullOrEmpty(s)));
+                            all(box).OfType<Button>().First(b => b.Text.Replace("&", "") == button).PerformClick();
+                        });
+                    }
+                    catch (InvalidOperationException) { }
+                }
+            });
+            t.IsBackground = true;
+            t.Start();
+            return () => { t.Join(); return seen; };
+        }
+
+        static string msg_text(Form box)
+        {
+            FieldInfo f = box.GetType().GetField("msgbox_text", BindingFlags.Instance | BindingFlags.NonPublic);
+            return f == null ? null : (string)f.GetValue(box);
+        }
+
+        static System.Collections.Generic.IEnumerable<Control> all(Control c)
+        {
+            foreach (Control x in c.Controls) { yield return x; foreach (Control y in all(x)) yield return y; }
+        }
+
+        /// <summary>Exit as File > Exit does it, which stores the session.</summary>
+        public void Exit()
+        {
+            Click("exitToolStripMenuItem");
+            ui.Join(10000);
+        }
+
+        public void Dispose()
+        {
+            if (ui.IsAlive)
+            {
+                try { Do(() => Form.Close()); } catch (Exception) { }
+                ui.Join(10000);
+            }
+        }
+    }
+}
