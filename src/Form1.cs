@@ -228,7 +228,7 @@ namespace pimnote
             var sorted_fsi = from f in fsi orderby f.LastWriteTime select f;
             foreach (var file2 in sorted_fsi)
             {
-                string oldfile = file_path + "unsaved/" + file2.ToString();
+                string oldfile = file_path + "unsaved/" + file2.Name;
 
                 string first_line = string.Empty;
                 using (StreamReader sr = new StreamReader(oldfile))
@@ -2220,7 +2220,7 @@ namespace pimnote
             if (newfile == string.Empty) newfile = oldfile;
             RichTextBox tb = (RichTextBox)this.tabControl1.SelectedTab.Controls[0];
 
-            tb.Text = mycontent;
+            tb.Text = Regex.Replace(mycontent, "\r\n?", "\n"); // RichTextBox keeps "\n" line ends (Mono keeps them as read)
             tab_encoding[newfile] = enc;
 
             // Current eol applies to write content. NewLine infomation in file applies when opening file in the instance.
@@ -2542,7 +2542,7 @@ namespace pimnote
             string mycontent = enc.GetString(bytes);
 
             // eol and body
-            tb.Text = mycontent;
+            tb.Text = Regex.Replace(mycontent, "\r\n?", "\n"); // RichTextBox keeps "\n" line ends (Mono keeps them as read)
             tab_eol[myfile] = detect_eol(mycontent);
             // The reloaded content now matches disk, so the tab is clean and tab_save holds the
             // new write time used by write_file's outside-change check.

@@ -50,6 +50,12 @@ namespace pimnote.Tests
             return (T)typeof(Form1).GetField(name, BindingFlags.Instance | BindingFlags.NonPublic).GetValue(Form);
         }
 
+        /// <summary>Calls a method of Form1 on its thread, as the program's own callers do.</summary>
+        public object Call(string method, params object[] args)
+        {
+            return Do(() => typeof(Form1).GetMethod(method, BindingFlags.Instance | BindingFlags.NonPublic).Invoke(Form, args));
+        }
+
         public void Click(string item) { Do(() => Get<ToolStripItem>(item).PerformClick()); }
 
         public TabControl Tabs { get { return Get<TabControl>("tabControl1"); } }
