@@ -284,6 +284,7 @@ namespace pimnote
             this.toolStripTextBox1.Enabled = false;
             this.toolStripTextBox1.Name = "toolStripTextBox1";
             this.toolStripTextBox1.Size = new System.Drawing.Size(130, 25);
+            this.toolStripTextBox1.TextBox.MinimumSize = new System.Drawing.Size(130, 0);
             // 
             // toolStripButton6
             // 

@@ -75,7 +75,7 @@ namespace pimnote
         
         bool ignore_find = false;
         bool ignore_hilite = false;
-        int caret_position = 0;
+        int caret_position = -1;
         Dictionary<string, List<int>> found_list = new Dictionary<string, List<int>>();
 
         public Form1()
@@ -180,7 +180,7 @@ namespace pimnote
                 last_directory = last_last_f.DirectoryName;
             }
             else this.ActiveControl = null;
-            toolStripTextBox2.MouseDown += new System.Windows.Forms.MouseEventHandler(this.toolStripTextBox2_MouseDown);
+            toolStripTextBox2.TextBox.MouseDown += new System.Windows.Forms.MouseEventHandler(this.toolStripTextBox2_MouseDown);
             toolStripTextBox2.TextChanged += new System.EventHandler(this.toolStripTextBox2_TextChanged);
             comboBox2.SelectionChangeCommitted += new System.EventHandler(this.comboBox2_SelectionChangeCommitted);
             comboBox2.DropDownClosed += new System.EventHandler(this.comboBox2_DropDownClosed);
@@ -205,7 +205,7 @@ namespace pimnote
 
             comboBox1.Width = toolStripTextBox1.Width;
             comboBox1.Items.AddRange(find_log);
-            toolStripTextBox1.MouseDown += new System.Windows.Forms.MouseEventHandler(this.toolStripTextBox1_MouseDown);
+            toolStripTextBox1.TextBox.MouseDown += new System.Windows.Forms.MouseEventHandler(this.toolStripTextBox1_MouseDown);
             toolStripTextBox1.TextChanged += new System.EventHandler(this.toolStripTextBox1_TextChanged);
             comboBox1.SelectionChangeCommitted += new System.EventHandler(this.comboBox1_SelectionChangeCommitted);
             toolStripTextBox1.KeyDown += new System.Windows.Forms.KeyEventHandler(this.toolStripTextBox1_KeyDown);
@@ -397,7 +397,8 @@ namespace pimnote
                 int tsize = TextRenderer.MeasureText(t, fm).Width;
                 if (tsize > maxRecent) maxRecent = tsize;
             }
-            comboBox2.DropDownWidth = maxRecent;
+            // Windows never makes the list narrower than its box; Mono would, so only a wider list is set.
+            if (maxRecent > comboBox2.Width) comboBox2.DropDownWidth = maxRecent;
 
             int maxFind = 1;
             foreach (string v in find_list)
@@ -406,7 +407,7 @@ namespace pimnote
                 int tsize = TextRenderer.MeasureText(t, fm).Width;
                 if (tsize > maxFind) maxFind = tsize;
             }
-            comboBox1.DropDownWidth = maxFind + 20;
+            if (maxFind + 20 > comboBox1.Width) comboBox1.DropDownWidth = maxFind + 20;
 
             foreach (Control c in Controls)
             {
@@ -422,7 +423,8 @@ namespace pimnote
             int alen = arguments.Length;
             if (alen > 1) {
                 string myfile = arguments[1];
-                create_tab(myfile);
+                // Opened once the window shows: a tab made while Mono maps the window is never painted.
+                this.Shown += (s, ev) => create_tab(myfile);
             }
             if (alen > 2)
             {
@@ -1046,6 +1048,7 @@ namespace pimnote
             // For last tab
             if (tabControl1.SelectedTab == null)
             {
+                tabControl1.Focus(); // the closed text box had the focus, and Mono leaves it nowhere
                 this.Text = this.app_name;
                 ignore_find = true;
                 toolStripTextBox1.Text = string.Empty;
@@ -1772,7 +1775,10 @@ namespace pimnote
             comboBox2.Location = new Point(recent_x, 0);
             // The recent-files box fills the toolbar width left after the find controls and menu
             // button. The combo box sits under it at the same x with the same width.
-            toolStripTextBox2.Width = this.Width - recent_x - toolStripDropDownButton1.Width - buffer - 10;
+            int recent_width = this.Width - recent_x - toolStripDropDownButton1.Width - buffer - 10;
+            // Mono lays a ToolStripTextBox out at its TextBox's preferred width, which the minimum sets.
+            toolStripTextBox2.TextBox.MinimumSize = new Size(recent_width, 0);
+            toolStripTextBox2.Width = recent_width;
             comboBox2.Width = toolStripTextBox2.Width;
         }
 
@@ -2783,7 +2789,7 @@ namespace pimnote
             {
                 // A repeat search from the caret where the last match started skips past that
                 // match, or the same match would be found again.
-                if (caret_position == 0 || caret_position != tb.SelectionStart) caret_position = tb.SelectionStart;
+                if (caret_position == -1 || caret_position != tb.SelectionStart) caret_position = tb.SelectionStart;
                 else caret_position = tb.SelectionStart + findtxt.Length; // for consecutive hilites
                 index = tb.Text.IndexOf(findtxt, caret_position, comp);
             }
@@ -2882,6 +2888,7 @@ namespace pimnote
                 tb.SelectAll();
                 ignore_hilite = true;
                 tb.SelectionBackColor = tb.BackColor;
+                mono_selection_back(tb, tb.BackColor);
                 tb.DeselectAll();
                 tb.SelectionStart = seltxt;
                 found_list[myfile].Clear();
@@ -2911,6 +2918,7 @@ namespace pimnote
                     // before every colouring to keep the tab clean.
                     ignore_hilite = true;
                     tb.SelectionBackColor = Color.Yellow;
+                    mono_selection_back(tb, Color.Yellow);
                 }
 
                 tb.DeselectAll();
@@ -2920,6 +2928,25 @@ namespace pimnote
                 tab_find[myfile] = new string[] { toolStripTextBox1.Text, toolStripLabel1.Text };
                 toolStripLabel1.ToolTipText = tab_find[myfile][0];
             }
+        }
+
+        // Mono's RichTextBox keeps SelectionBackColor without drawing it. Its text document draws the
+        // back colour that FormatText gives the selection, as Mono's own SelectionColor does.
+        private static void mono_selection_back(RichTextBox tb, Color color)
+        {
+            System.Reflection.BindingFlags all = System.Reflection.BindingFlags.Instance | System.Reflection.BindingFlags.NonPublic | System.Reflection.BindingFlags.Public;
+            System.Reflection.FieldInfo field = typeof(TextBoxBase).GetField("document", all);
+            if (field == null) return; // .NET Framework draws SelectionBackColor itself
+            object doc = field.GetValue(tb);
+            Type line = typeof(TextBoxBase).Assembly.GetType("System.Windows.Forms.Line");
+            Type specified = typeof(TextBoxBase).Assembly.GetType("System.Windows.Forms.FormatSpecified");
+            object[] start = { tb.SelectionStart, null, null, 0 };
+            object[] end = { tb.SelectionStart + tb.SelectionLength, null, null, 0 };
+            doc.GetType().GetMethod("CharIndexToLineTag", all).Invoke(doc, start);
+            doc.GetType().GetMethod("CharIndexToLineTag", all).Invoke(doc, end);
+            doc.GetType().GetMethod("FormatText", all, null, new[] { line, typeof(int), line, typeof(int), typeof(Font), typeof(Color), typeof(Color), specified }, null)
+                .Invoke(doc, new object[] { start[1], (int)start[3] + 1, end[1], (int)end[3] + 1, null, Color.Empty, color, Enum.Parse(specified, "BackColor") });
+            doc.GetType().GetMethod("UpdateView", all, null, new[] { line, typeof(int) }, null).Invoke(doc, new object[] { start[1], 0 });
         }
 
         private void toolStripButton5_Click(object sender, EventArgs e)

@@ -22,6 +22,7 @@ extern MonoMethod *mono_class_get_method_from_name(MonoClass *klass, const char 
 extern MonoObject *mono_runtime_invoke(MonoMethod *method, void *obj, void **params, MonoObject **exc);
 extern MonoObject *mono_string_from_utf16(uint16_t *data);
 extern MonoClass *mono_object_get_class(MonoObject *obj);
+extern MonoClass *mono_class_get_parent(MonoClass *klass);
 extern int mono_class_is_subclass_of(MonoClass *klass, MonoClass *klassc, int check_interfaces);
 
 #define EM_REPLACESEL 0x00C2
@@ -42,10 +43,12 @@ static MonoObject *text_box(void *hWnd)
     return c;
 }
 
-/* Calls the setter on the object's own class, so an override (RichTextBox) is the one run. */
+/* Calls the setter nearest the object's own class, so an override (RichTextBox) is the one run. */
 static void set_property(MonoObject *obj, const char *setter, void *value)
 {
-    MonoMethod *m = mono_class_get_method_from_name(mono_object_get_class(obj), setter, 1);
+    MonoMethod *m = NULL;
+    for (MonoClass *k = mono_object_get_class(obj); k && !m; k = mono_class_get_parent(k))
+        m = mono_class_get_method_from_name(k, setter, 1);
     void *args[1] = { value };
     MonoObject *exc = NULL;
     if (m) mono_runtime_invoke(m, obj, args, &exc);

@@ -8,6 +8,23 @@ using System.Windows.Forms;
 namespace pimnote.Tests
 {
     /// <summary>
+    /// Files for a test in a folder of their own under the test run's application-data folder, which
+    /// the run removes; they stay while the run goes on, since a tab's checks read them seconds later.
+    /// </summary>
+    public sealed class Files
+    {
+        readonly string dir = Path.Combine(Environment.GetFolderPath(Environment.SpecialFolder.ApplicationData), "files-" + Guid.NewGuid().ToString("N"));
+
+        public string Make(string name, string text)
+        {
+            Directory.CreateDirectory(dir);
+            string f = Path.Combine(dir, name);
+            File.WriteAllText(f, text);
+            return f;
+        }
+    }
+
+    /// <summary>
     /// Form1 started as Program starts it, on its own STA thread with a message loop; the test
     /// drives it through its own controls on that thread.
     /// </summary>
@@ -26,13 +43,14 @@ namespace pimnote.Tests
         }
 
         /// <summary>Starts the window; fresh forgets what an earlier start left in the store.</summary>
-        public Pim(bool fresh = true)
+        public Pim(bool fresh = true, Action<Form1> load = null)
         {
             if (fresh && Directory.Exists(Store)) Directory.Delete(Store, true);
             ui = new Thread(() =>
             {
                 Form = new Form1();
                 Form.Shown += (s, e) => shown.Set();
+                if (load != null) Form.Load += (s, e) => load(Form);
                 Application.Run(Form);
             });
             ui.SetApartmentState(ApartmentState.STA);
@@ -55,6 +73,14 @@ namespace pimnote.Tests
         {
             return Do(() => typeof(Form1).GetMethod(method, BindingFlags.Instance | BindingFlags.NonPublic).Invoke(Form, args));
         }
+
+        /// <summary>Raises a protected event method (OnKeyDown, OnSelectionChangeCommitted, …) of a control or item.</summary>
+        public void Raise(object target, string method, EventArgs e)
+        {
+            Do(() => target.GetType().GetMethod(method, BindingFlags.Instance | BindingFlags.NonPublic | BindingFlags.Public, null, new[] { e.GetType() }, null).Invoke(target, new object[] { e }));
+        }
+
+        public void Key(string item, Keys key) { Raise(Get<object>(item), "OnKeyDown", new KeyEventArgs(key)); }
 
         public void Click(string item) { Do(() => Get<ToolStripItem>(item).PerformClick()); }
 

@@ -8,19 +8,10 @@ using Xunit;
 
 namespace pimnote.Tests
 {
-    public class SessionTests : IDisposable
+    public class SessionTests
     {
-        readonly string dir = Path.Combine(Path.GetTempPath(), "pimnote-session-" + Guid.NewGuid().ToString("N"));
-
-        public SessionTests() { Directory.CreateDirectory(dir); }
-        public void Dispose() { Directory.Delete(dir, true); }
-
-        string file(string name, string text)
-        {
-            string f = Path.Combine(dir, name);
-            File.WriteAllText(f, text);
-            return f;
-        }
+        readonly Files files = new Files();
+        string file(string name, string text) { return files.Make(name, text); }
 
         [Fact]
         public void Start_restores_saved_bounds_and_a_minimized_window_starts_normal()
