@@ -89,7 +89,7 @@ namespace pimnote.Tests
         [Fact]
         public void Past_searches_are_offered_newest_first_and_filtered_by_what_is_typed()
         {
-            Directory.CreateDirectory(Pim.Store);
+            Pim.Clear();
             File.WriteAllText(Path.Combine(Pim.Store, "find.list"), "hello\r\nworld\r\nhelp");
             using (Pim p = with_text("hello help", new Pim(fresh: false)))
             {

@@ -42,15 +42,21 @@ namespace pimnote.Tests
             Application.SetCompatibleTextRenderingDefault(false);
         }
 
-        /// <summary>Starts the window; fresh forgets what an earlier start left in the store.</summary>
-        public Pim(bool fresh = true, Action<Form1> load = null)
+        /// <summary>An empty store, for a test that lays its own files there before the start.</summary>
+        public static string Clear()
         {
-            if (fresh && Directory.Exists(Store)) Directory.Delete(Store, true);
+            if (Directory.Exists(Store)) Directory.Delete(Store, true);
+            return Directory.CreateDirectory(Store).FullName;
+        }
+
+        /// <summary>Starts the window; fresh forgets what an earlier start left in the store.</summary>
+        public Pim(bool fresh = true)
+        {
+            if (fresh) Clear();
             ui = new Thread(() =>
             {
                 Form = new Form1();
                 Form.Shown += (s, e) => shown.Set();
-                if (load != null) Form.Load += (s, e) => load(Form);
                 Application.Run(Form);
             });
             ui.SetApartmentState(ApartmentState.STA);
@@ -94,7 +100,7 @@ namespace pimnote.Tests
             DateTime end = DateTime.Now.AddMilliseconds(ms);
             while (!Do(cond))
             {
-                if (DateTime.Now > end) throw new TimeoutException("condition not met");
+                if (DateTime.Now > end) throw new TimeoutException("condition not met; open: " + Do(() => string.Join(" | ", Application.OpenForms.Cast<Form>().Select(f => f.GetType().Name + " " + f.Text))));
                 Thread.Sleep(50);
             }
         }

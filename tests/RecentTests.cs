@@ -15,7 +15,7 @@ namespace pimnote.Tests
         {
             string a = files.Make("alpha.txt", "alpha text");
             string b = files.Make("beta.txt", "beta text");
-            Directory.CreateDirectory(Pim.Store);
+            Pim.Clear();
             File.WriteAllText(Path.Combine(Pim.Store, "recent.list"), a + "|0\r\n" + b + "|5");
             using (Pim p = new Pim(fresh: false))
             {
@@ -38,7 +38,7 @@ namespace pimnote.Tests
             string a = files.Make("alpha.txt", "alpha");
             string b = files.Make("beta.txt", "beta");
             string c = files.Make("gamma.txt", "gamma");
-            Directory.CreateDirectory(Pim.Store);
+            Pim.Clear();
             File.WriteAllText(Path.Combine(Pim.Store, "recent.list"), a + "|0\r\n" + b + "|0\r\n" + c + "|0");
             using (Pim p = new Pim(fresh: false))
             {

@@ -33,7 +33,7 @@ namespace pimnote.Tests
         {
             string a = file("cmd.txt", "from the command line");
             string exe = Path.Combine(AppDomain.CurrentDomain.BaseDirectory, "pimnote.exe");
-            if (Directory.Exists(Pim.Store)) Directory.Delete(Pim.Store, true);
+            Pim.Clear();
             using (Process pim = Process.Start(new ProcessStartInfo("mono", "\"" + exe + "\" \"" + a + "\" normal") { UseShellExecute = false }))
             {
                 // File > Exit by its key once the window shows; the stored session names the tab.
@@ -104,9 +104,7 @@ namespace pimnote.Tests
         [Fact]
         public void A_stored_tab_with_a_bad_header_is_reported_and_the_start_goes_on()
         {
-            string unsaved = Path.Combine(Pim.Store, "unsaved");
-            if (Directory.Exists(Pim.Store)) Directory.Delete(Pim.Store, true);
-            Directory.CreateDirectory(unsaved);
+            string unsaved = Directory.CreateDirectory(Path.Combine(Pim.Clear(), "unsaved")).FullName;
             File.WriteAllText(Path.Combine(unsaved, "new1"), "new1|0|0|\nno saved time");
             File.WriteAllText(Path.Combine(unsaved, "new2"), "new2|0|1|000101010000000000000|\nkept");
             using (Pim p = new Pim(fresh: false))
