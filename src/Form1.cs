@@ -1019,7 +1019,13 @@ namespace pimnote
                 MessageBoxButtons messageButtons = MessageBoxButtons.YesNoCancel;
                 var result = MessageBox.Show("Save changes to " + fname + " before close?", app_name, messageButtons);
 
-                if (result == DialogResult.Yes) menu_save(0);
+                // Written here, before the tab goes: menu_save(0) writes later from its thread, when
+                // the tab no longer exists. write_file takes the selected tab's text.
+                if (result == DialogResult.Yes)
+                {
+                    tabControl1.SelectedTab = tab;
+                    if (!write_file(arg.myfile, tab_encoding[arg.myfile], tab_eol[arg.myfile], tab_save[arg.myfile])) return;
+                }
                 else if (result == DialogResult.Cancel) return;
             }
 

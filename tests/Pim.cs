@@ -106,10 +106,11 @@ namespace pimnote.Tests
         }
 
         /// <summary>
-        /// Answers the next message box with the button that has the given text and returns its
-        /// message. Call before the action that shows it; Wait on the result.
+        /// Acts on the next modal window (message box or dialog) that <paramref name="which"/> picks,
+        /// from the form's thread, and returns what act returns. Call before the action that shows
+        /// it; call the result to wait.
         /// </summary>
-        public Func<string> Answer(string button)
+        public Func<string> When(Func<Form, bool> which, Func<Form, string> act)
         {
             string seen = null;
             Form1 owner = Form;
@@ -123,10 +124,8 @@ namespace pimnote.Tests
                     {
                         owner.BeginInvoke((MethodInvoker)delegate
                         {
-                            Form box = Application.OpenForms.Cast<Form>().FirstOrDefault(f => f != owner && f.Visible && f.GetType().Name.Contains("MessageBox"));
-                            if (box == null || seen != null) return;
-                            seen = string.Join("\n", all(box).OfType<Label>().Select(l => l.Text).Concat(new[] { msg_text(box) }).Where(s => !string.IsNullOrEmpty(s)));
-                            all(box).OfType<Button>().First(b => b.Text.Replace("&", "") == button).PerformClick();
+                            Form box = Application.OpenForms.Cast<Form>().FirstOrDefault(f => f != owner && f.Visible && which(f));
+                            if (box != null && seen == null) seen = act(box);
                         });
                     }
                     catch (InvalidOperationException) { }
@@ -137,13 +136,48 @@ namespace pimnote.Tests
             return () => { t.Join(); return seen; };
         }
 
+        /// <summary>
+        /// Answers the next message box (that says <paramref name="containing"/>) with the button of
+        /// that text and returns its message.
+        /// </summary>
+        public Func<string> Answer(string button, string containing = "")
+        {
+            return When(f => f.GetType().Name.Contains("MessageBox") && message(f).Contains(containing), box =>
+            {
+                string text = message(box);
+                Press(box, button);
+                return text;
+            });
+        }
+
+        static string message(Form box)
+        {
+            return string.Join("\n", all(box).OfType<Label>().Select(l => l.Text).Concat(new[] { msg_text(box) }).Where(s => !string.IsNullOrEmpty(s)));
+        }
+
+        /// <summary>Answers the next file dialog with a path and its Save or Open button.</summary>
+        public Func<string> Choose(string path)
+        {
+            return When(f => f.Text == "Save As" || f.Text == "Open", box =>
+            {
+                all(box).OfType<ComboBox>().First(c => c.Text == string.Empty).Text = path;
+                Press(box, box.Text == "Open" ? "Open" : "Save");
+                return path;
+            });
+        }
+
+        public static void Press(Form box, string button)
+        {
+            all(box).OfType<Button>().First(b => b.Visible && b.Text.Replace("&", "") == button).PerformClick();
+        }
+
         static string msg_text(Form box)
         {
             FieldInfo f = box.GetType().GetField("msgbox_text", BindingFlags.Instance | BindingFlags.NonPublic);
             return f == null ? null : (string)f.GetValue(box);
         }
 
-        static System.Collections.Generic.IEnumerable<Control> all(Control c)
+        public static System.Collections.Generic.IEnumerable<Control> all(Control c)
         {
             foreach (Control x in c.Controls) { yield return x; foreach (Control y in all(x)) yield return y; }
         }
