@@ -1603,7 +1603,7 @@ namespace pimnote
         private void countCharactersToolStripMenuItem1_Click(object sender, EventArgs e)
         {
             RichTextBox tb = (RichTextBox)this.tabControl1.SelectedTab.Controls[0];
-            string mysel = tb.SelectionLength.ToString();
+            string mysel = tb.SelectedText.Length.ToString(); // Mono counts a line break in SelectionLength twice
             MessageBox.Show(mysel, app_name, MessageBoxButtons.OK, MessageBoxIcon.Information);
         }
 
@@ -1840,6 +1840,9 @@ namespace pimnote
             tb.TextChanged += new EventHandler(this.tab_TextChanged);
             tb.MouseMove += new System.Windows.Forms.MouseEventHandler(this.tab_MouseMove);
             tb.KeyPress += new System.Windows.Forms.KeyPressEventHandler(this.tab_KeyPress);
+            // Tab on a selection is handled at its KeyDown: Mono inserts the tab there, and sends no
+            // KeyPress for Shift+Tab.
+            tb.KeyDown += (s, ev) => { if (ev.KeyCode == Keys.Tab && tb.SelectionLength > 0) { tab_KeyPress(s, new KeyPressEventArgs('\t')); ev.SuppressKeyPress = true; } };
 
             tp.Controls.Add(tb);
             tp.Name = myfile;

@@ -192,6 +192,16 @@ namespace pimnote.Tests
             }
         }
 
+        static Func<string> font_ok(Pim p, string size)
+        {
+            return p.When(f => f.Text == "Font", f =>
+            {
+                Pim.all(f).OfType<ListBox>().First(l => l.Items.Contains(size)).SelectedItem = size;
+                Pim.Press(f, "OK");
+                return f.Text;
+            });
+        }
+
         [Fact]
         public void Fonts_apply_cancel_and_keep_for_the_next_start()
         {
@@ -213,23 +223,13 @@ namespace pimnote.Tests
                 Assert.Equal(20, applied);
                 Assert.Equal(size, p.Do(() => p.Text.Font.Size));
 
-                dialog = p.When(f => f.Text == "Font", f =>
-                {
-                    Pim.all(f).OfType<ListBox>().First(l => l.Items.Contains("20")).SelectedItem = "20";
-                    Pim.Press(f, "OK");
-                    return f.Text;
-                });
+                dialog = font_ok(p, "20");
                 p.Click("fontDocumentToolStripMenuItem");
                 dialog();
                 Assert.Equal(20, p.Do(() => p.Text.Font.Size));
                 Assert.Equal(20, Properties.Settings.Default.FontText.Size);
 
-                dialog = p.When(f => f.Text == "Font", f =>
-                {
-                    Pim.all(f).OfType<ListBox>().First(l => l.Items.Contains("14")).SelectedItem = "14";
-                    Pim.Press(f, "OK");
-                    return f.Text;
-                });
+                dialog = font_ok(p, "14");
                 p.Click("fontMenuToolStripMenuItem");
                 dialog();
                 Assert.Equal(14, p.Do(() => p.Get<ToolStrip>("toolStrip1").Font.Size));
