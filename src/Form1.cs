@@ -2950,7 +2950,7 @@ namespace pimnote
             Type line = typeof(TextBoxBase).Assembly.GetType("System.Windows.Forms.Line");
             Type specified = typeof(TextBoxBase).Assembly.GetType("System.Windows.Forms.FormatSpecified");
             object[] start = { tb.SelectionStart, null, null, 0 };
-            object[] end = { tb.SelectionStart + tb.SelectionLength, null, null, 0 };
+            object[] end = { tb.SelectionStart + tb.SelectedText.Length, null, null, 0 };
             doc.GetType().GetMethod("CharIndexToLineTag", all).Invoke(doc, start);
             doc.GetType().GetMethod("CharIndexToLineTag", all).Invoke(doc, end);
             doc.GetType().GetMethod("FormatText", all, null, new[] { line, typeof(int), line, typeof(int), typeof(Font), typeof(Color), typeof(Color), specified }, null)
