@@ -39,7 +39,7 @@ namespace pimnote
                 if (p.Id == current.Id || p.MainWindowHandle == IntPtr.Zero) continue;
                 Form1.COPYDATASTRUCT cds = new Form1.COPYDATASTRUCT();
                 cds.lpData = System.IO.Path.GetFullPath(myfile);
-                cds.cbData = cds.lpData.Length + 1;
+                cds.cbData = System.Text.Encoding.Default.GetByteCount(cds.lpData) + 1; // lpData goes as ANSI
                 SendMessage(p.MainWindowHandle, WM_COPYDATA, IntPtr.Zero, ref cds);
                 return true;
             }
