@@ -1786,6 +1786,7 @@ namespace pimnote
             toolStripTextBox2.TextBox.MinimumSize = new Size(recent_width, 0);
             toolStripTextBox2.Width = recent_width;
             comboBox2.Width = toolStripTextBox2.Width;
+            toolStrip1.PerformLayout(); // Mono skips it when the width was already set by the minimum
         }
 
         private void add_tab(string myfile)

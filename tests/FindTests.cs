@@ -59,10 +59,24 @@ namespace pimnote.Tests
 
                 p.Click("toolStripButton5"); // case sensitive
                 Assert.Equal("Found 1", label(p));
-                type(p, "absent");
-                Assert.Equal("Not Found", label(p));
                 type(p, "");
                 Assert.Equal(0, yellow(p));
+            }
+        }
+
+        [Fact]
+        public void Typing_a_search_keeps_the_recent_box_and_the_menu_on_the_toolbar()
+        {
+            using (Pim p = with_text("xyz", new Pim()))
+            {
+                ToolStripTextBox find = p.Get<ToolStripTextBox>("toolStripTextBox1");
+                p.Do(() => find.Focus());
+                p.Raise(find.TextBox, "OnMouseDown", new MouseEventArgs(MouseButtons.Left, 1, 5, 5, 0));
+                foreach (string k in new[] { "Escape", "a", "b", "c", "Escape" })
+                    System.Diagnostics.Process.Start(new System.Diagnostics.ProcessStartInfo("xdotool", "search --name \"new1 - PimNote\" key --window %1 " + k) { UseShellExecute = false }).WaitForExit();
+                p.Until(() => label(p) == "Not Found");
+                Assert.True(p.Do(() => p.Get<ToolStripItem>("toolStripTextBox2").Bounds.Left > p.Get<ToolStripItem>("toolStripButton5").Bounds.Right
+                    && p.Get<ToolStripItem>("toolStripDropDownButton1").Bounds.Left > p.Get<ToolStripItem>("toolStripTextBox2").Bounds.Right));
             }
         }
 
