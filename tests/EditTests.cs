@@ -1,5 +1,4 @@
 using System;
-using System.Diagnostics;
 using System.Linq;
 using System.Text;
 using System.Windows.Forms;
@@ -17,14 +16,9 @@ namespace pimnote.Tests
             return p;
         }
 
-        /// <summary>Which items the menu shows enabled while it is open.</summary>
         static bool[] enabled(Pim p, params string[] items)
         {
-            ToolStripDropDownButton menu = p.Get<ToolStripDropDownButton>("toolStripDropDownButton1");
-            p.Raise(menu, "OnDropDownOpened", EventArgs.Empty);
-            bool[] on = p.Do(() => items.Select(i => p.Get<ToolStripItem>(i).Enabled).ToArray());
-            p.Raise(menu, "OnDropDownClosed", EventArgs.Empty);
-            return on;
+            return p.WhileMenuOpen(() => items.Select(i => p.Get<ToolStripItem>(i).Enabled).ToArray());
         }
 
         [Fact]
@@ -123,7 +117,7 @@ namespace pimnote.Tests
         {
             using (Pim p = typed("a\n  b\n    c"))
             {
-                Action<string> key = k => Process.Start(new ProcessStartInfo("xdotool", "search --name \"new1 - PimNote\" key --window %1 " + k) { UseShellExecute = false }).WaitForExit();
+                Action<string> key = k => Pim.Press("new1 - PimNote", k);
                 p.Do(() => p.Text.SelectAll());
                 key("Tab");
                 p.Until(() => p.Text.Text == "\ta\n\t  b\n\t    c");

@@ -15,8 +15,7 @@ namespace pimnote.Tests
 
         static string[] shown(Pim p)
         {
-            p.Raise(p.Get<ToolStripDropDownButton>("toolStripDropDownButton1"), "OnDropDownOpened", EventArgs.Empty);
-            return p.Do(() => new[] { p.Get<ToolStripMenuItem>("noEncodingToolStripMenuItem").Text, p.Get<ToolStripMenuItem>("noEOLToolStripMenuItem").Text, p.Text.Text });
+            return p.WhileMenuOpen(() => new[] { p.Get<ToolStripMenuItem>("noEncodingToolStripMenuItem").Text, p.Get<ToolStripMenuItem>("noEOLToolStripMenuItem").Text, p.Text.Text });
         }
 
         static void open(Pim p, string f)
@@ -87,8 +86,7 @@ namespace pimnote.Tests
                 open(p, ro);
                 Assert.Equal("Read-only file " + ro, box());
                 Assert.True(p.Do(() => p.Text.ReadOnly));
-                p.Raise(p.Get<ToolStripDropDownButton>("toolStripDropDownButton1"), "OnDropDownOpened", EventArgs.Empty);
-                Assert.False(p.Do(() => p.Get<ToolStripMenuItem>("saveToolStripMenuItem").Enabled));
+                Assert.False(p.WhileMenuOpen(() => p.Get<ToolStripMenuItem>("saveToolStripMenuItem").Enabled));
             }
         }
 

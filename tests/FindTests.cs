@@ -73,7 +73,7 @@ namespace pimnote.Tests
                 p.Do(() => find.Focus());
                 p.Raise(find.TextBox, "OnMouseDown", new MouseEventArgs(MouseButtons.Left, 1, 5, 5, 0));
                 foreach (string k in new[] { "Escape", "a", "b", "c", "Escape" })
-                    System.Diagnostics.Process.Start(new System.Diagnostics.ProcessStartInfo("xdotool", "search --name \"new1 - PimNote\" key --window %1 " + k) { UseShellExecute = false }).WaitForExit();
+                    Pim.Press("new1 - PimNote", k);
                 p.Until(() => label(p) == "Not Found");
                 Assert.True(p.Do(() => p.Get<ToolStripItem>("toolStripTextBox2").Bounds.Left > p.Get<ToolStripItem>("toolStripButton5").Bounds.Right
                     && p.Get<ToolStripItem>("toolStripDropDownButton1").Bounds.Left > p.Get<ToolStripItem>("toolStripTextBox2").Bounds.Right));

@@ -90,6 +90,22 @@ namespace pimnote.Tests
 
         public void Click(string item) { Do(() => Get<ToolStripItem>(item).PerformClick()); }
 
+        /// <summary>Reads what the Menu button's drop-down shows while it is open, then closes it.</summary>
+        public T WhileMenuOpen<T>(Func<T> read)
+        {
+            ToolStripDropDownButton menu = Get<ToolStripDropDownButton>("toolStripDropDownButton1");
+            Raise(menu, "OnDropDownOpened", EventArgs.Empty);
+            T seen = Do(read);
+            Raise(menu, "OnDropDownClosed", EventArgs.Empty);
+            return seen;
+        }
+
+        /// <summary>A real key press, through X, to the window whose title has <paramref name="title"/>.</summary>
+        public static void Press(string title, string key)
+        {
+            System.Diagnostics.Process.Start(new System.Diagnostics.ProcessStartInfo("xdotool", "search --name \"" + title + "\" key --window %1 " + key) { UseShellExecute = false }).WaitForExit();
+        }
+
         public TabControl Tabs { get { return Get<TabControl>("tabControl1"); } }
         public RichTextBox Text { get { return Do(() => (RichTextBox)Tabs.SelectedTab.Controls[0]); } }
         public string[] TabNames { get { return Do(() => Tabs.TabPages.Cast<TabPage>().Select(t => t.Name).ToArray()); } }
@@ -155,13 +171,13 @@ namespace pimnote.Tests
             return string.Join("\n", all(box).OfType<Label>().Select(l => l.Text).Concat(new[] { msg_text(box) }).Where(s => !string.IsNullOrEmpty(s)));
         }
 
-        /// <summary>Answers the next file dialog with a path and its Save or Open button.</summary>
+        /// <summary>Answers the next Save As dialog with a path and its Save button.</summary>
         public Func<string> Choose(string path)
         {
-            return When(f => f.Text == "Save As" || f.Text == "Open", box =>
+            return When(f => f.Text == "Save As", box =>
             {
                 all(box).OfType<ComboBox>().First(c => c.Text == string.Empty).Text = path;
-                Press(box, box.Text == "Open" ? "Open" : "Save");
+                Press(box, "Save");
                 return path;
             });
         }
