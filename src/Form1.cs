@@ -47,6 +47,9 @@ namespace pimnote
 
         string last_directory = Environment.GetFolderPath(Environment.SpecialFolder.Personal);
 
+        // The system ANSI code page. Mono's Encoding.Default is UTF-8 under a UTF-8 locale, where Windows-1252 stands in.
+        static readonly Encoding ansi = Encoding.Default.CodePage == 65001 ? Encoding.GetEncoding(1252) : Encoding.Default;
+
         string app_name;
         string file_path;
         string recent_file;
@@ -1871,7 +1874,7 @@ namespace pimnote
         private void add_var(string myfile)
         {
             tab_eol.Add(myfile, Environment.NewLine);
-            tab_encoding.Add(myfile, Encoding.Default);
+            tab_encoding.Add(myfile, ansi);
             tab_save.Add(myfile, DateTime.MinValue);
             tab_find.Add(myfile, new string[] { string.Empty, string.Empty });
             found_list.Add(myfile, new List<int>());
@@ -2227,7 +2230,7 @@ namespace pimnote
                 return;
             }
 
-            Encoding enc = Encoding.Default;
+            Encoding enc = ansi;
             // A BOM wins. Without one, a byte-pattern count decides between UTF-8 and the system
             // ANSI code page.
             if (!detect_bom(ref bytes, ref enc)) enc = detect_utf8(bytes);
@@ -2552,7 +2555,7 @@ namespace pimnote
                 MessageBox.Show(ex.Message, app_name);
                 return false;
             }
-            Encoding enc = Encoding.Default;
+            Encoding enc = ansi;
             if (!detect_bom(ref bytes, ref enc)) enc = detect_utf8(bytes);
             tab_encoding[myfile] = enc;
             string mycontent = enc.GetString(bytes);
@@ -2978,7 +2981,7 @@ namespace pimnote
             // as a double-byte one, shows as "Unknown (no record)".
             string s = enc.ToString();
             if (s == "System.Text.UTF8Encoding") return "UTF-8";
-            else if (s == "System.Text.SBCSCodePageEncoding") return "ANSI";
+            else if (s == "System.Text.SBCSCodePageEncoding" || enc == ansi) return "ANSI";
             else if (s == "System.Text.UnicodeEncoding") return "UTF-16";
             else if (s == "System.Text.UTF32Encoding") return "UTF-32";
             
@@ -3089,7 +3092,7 @@ namespace pimnote
                 }
             }
             if (mindex > 1) return Encoding.UTF8;
-            else return Encoding.Default;
+            else return ansi;
         }
 
         public static void SetDoubleBuffering(Control control, bool value)

@@ -1,6 +1,5 @@
 using System;
 using System.Linq;
-using System.Text;
 using System.Windows.Forms;
 using Xunit;
 
@@ -84,10 +83,9 @@ namespace pimnote.Tests
         {
             using (Pim p = typed(""))
             {
-                p.Do(() => p.Get<System.Collections.Generic.Dictionary<string, Encoding>>("tab_encoding")["new1"] = Encoding.ASCII);
-                p.Do(() => Clipboard.SetText("café"));
+                p.Do(() => Clipboard.SetText("caf\u00e9 \u263a")); // a new tab is ANSI, which has é and not ☺
                 p.Click("pasteToolStripMenuItem");
-                Assert.Equal("caf?", p.Text.Text);
+                Assert.Equal("caf\u00e9 ?", p.Text.Text);
             }
         }
 

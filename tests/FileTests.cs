@@ -38,11 +38,11 @@ namespace pimnote.Tests
             using (Pim p = new Pim())
             {
                 open(p, files.Make("unix.txt", "one\ntwo\nthree"));
-                Assert.Equal(new[] { "UTF-8", "Unix", "one\ntwo\nthree" }, shown(p));
+                Assert.Equal(new[] { "ANSI", "Unix", "one\ntwo\nthree" }, shown(p));
                 open(p, files.Make("windows.txt", "one\r\ntwo"));
-                Assert.Equal(new[] { "UTF-8", "Windows", "one\ntwo" }, shown(p));
+                Assert.Equal(new[] { "ANSI", "Windows", "one\ntwo" }, shown(p));
                 open(p, files.Make("mac.txt", "one\rtwo\rthree"));
-                Assert.Equal(new[] { "UTF-8", "Mac", "one\ntwo\nthree" }, shown(p));
+                Assert.Equal(new[] { "ANSI", "Mac", "one\ntwo\nthree" }, shown(p));
                 open(p, bytes("bom8.txt", 0xEF, 0xBB, 0xBF, 0xC3, 0xA9));
                 Assert.Equal(new[] { "UTF-8", "Windows", "é" }, shown(p));
                 open(p, bytes("plain8.txt", 0x61, 0xC3, 0xA9, 0xC3, 0xA8, 0x0A, 0x62));
@@ -101,7 +101,7 @@ namespace pimnote.Tests
                 p.Do(() => { p.Text.SelectionStart = 7; p.Text.SelectedText = "!"; });
                 p.Click("saveToolStripMenuItem");
                 p.Until(() => File.ReadAllText(unix).EndsWith("two!"));
-                Assert.EndsWith("one\ntwo!", File.ReadAllText(unix));
+                Assert.Equal(Encoding.ASCII.GetBytes("one\ntwo!"), File.ReadAllBytes(unix)); // no BOM
                 Assert.Equal("unix.txt - PimNote", p.Do(() => Path.GetFileName(p.Form.Text)));
 
                 open(p, utf16);
@@ -116,6 +116,21 @@ namespace pimnote.Tests
                 p.Click("saveToolStripMenuItem");
                 Assert.Equal("File was changed from outside. Save anyway?", box());
                 Assert.Equal(10, File.ReadAllBytes(utf16).Length);
+            }
+        }
+
+        [Fact]
+        public void An_ANSI_file_opens_and_saves_in_its_code_page()
+        {
+            string cafe = bytes("cafe.txt", 0x63, 0x61, 0x66, 0xE9);
+            using (Pim p = new Pim())
+            {
+                open(p, cafe);
+                Assert.Equal(new[] { "ANSI", "Windows", "caf\u00e9" }, shown(p));
+                p.Do(() => { p.Text.SelectionStart = 4; p.Text.SelectedText = "!"; });
+                p.Click("saveToolStripMenuItem");
+                p.Until(() => File.ReadAllBytes(cafe).Length == 5);
+                Assert.Equal(new byte[] { 0x63, 0x61, 0x66, 0xE9, 0x21 }, File.ReadAllBytes(cafe));
             }
         }
 
