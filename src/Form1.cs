@@ -1012,6 +1012,7 @@ namespace pimnote
                 else
                 {
                     if (menu_save(1) == false) return; // save as new file
+                    arg = new { myfile = tab.Name }; // Save As renamed the tab to its new path
                 }
             }
             else if (tab_change[arg.myfile] == 1)
@@ -1784,6 +1785,7 @@ namespace pimnote
             comboBox2.Location = new Point(recent_x, 0);
             // The recent-files box fills the toolbar width left after the find controls and menu
             // button. The combo box sits under it at the same x with the same width.
+            toolStrip1.PerformLayout(); // the Menu button's width for the current font: Mono sizes it at layout
             int recent_width = this.Width - recent_x - toolStripDropDownButton1.Width - buffer - 10;
             // Mono lays a ToolStripTextBox out at its TextBox's preferred width, which the minimum sets.
             toolStripTextBox2.TextBox.MinimumSize = new Size(recent_width, 0);

@@ -100,14 +100,14 @@ namespace pimnote.Tests
                 open(p, unix);
                 p.Do(() => { p.Text.SelectionStart = 7; p.Text.SelectedText = "!"; });
                 p.Click("saveToolStripMenuItem");
-                p.Until(() => File.ReadAllText(unix).EndsWith("two!"));
+                p.Until(() => !p.Form.Text.StartsWith("*")); // saved: the changed mark goes
                 Assert.Equal(Encoding.ASCII.GetBytes("one\ntwo!"), File.ReadAllBytes(unix)); // no BOM
                 Assert.Equal("unix.txt - PimNote", p.Do(() => Path.GetFileName(p.Form.Text)));
 
                 open(p, utf16);
                 p.Do(() => { p.Text.SelectionStart = 0; p.Text.SelectedText = "A"; });
                 p.Click("saveToolStripMenuItem");
-                p.Until(() => File.ReadAllBytes(utf16).Length == 10);
+                p.Until(() => !p.Form.Text.StartsWith("*"));
                 Assert.Equal(new byte[] { 0xFF, 0xFE, 0x41, 0, 0x68, 0, 0x0D, 0, 0x0A, 0 }, File.ReadAllBytes(utf16));
 
                 p.Do(() => p.Text.SelectedText = "B");
@@ -129,7 +129,7 @@ namespace pimnote.Tests
                 Assert.Equal(new[] { "ANSI", "Windows", "caf\u00e9" }, shown(p));
                 p.Do(() => { p.Text.SelectionStart = 4; p.Text.SelectedText = "!"; });
                 p.Click("saveToolStripMenuItem");
-                p.Until(() => File.ReadAllBytes(cafe).Length == 5);
+                p.Until(() => !p.Form.Text.StartsWith("*"));
                 Assert.Equal(new byte[] { 0x63, 0x61, 0x66, 0xE9, 0x21 }, File.ReadAllBytes(cafe));
             }
         }
@@ -202,6 +202,16 @@ namespace pimnote.Tests
                 p.Click("closeTabToolStripMenuItem");
                 Assert.Equal("Save As", dialog());
                 Assert.Equal(new[] { "new1" }, p.TabNames);
+
+                // Saved through Save As, the file goes to the recent list under its path and opens again.
+                string saved = Path.Combine(Path.GetDirectoryName(a), "n.txt");
+                dialog = p.Choose(saved);
+                p.Click("closeTabToolStripMenuItem");
+                dialog();
+                Assert.Equal(0, p.Do(() => p.Tabs.TabCount));
+                Assert.Equal(saved, p.Do(() => p.Get<ComboBox>("comboBox2").Items[0]));
+                open(p, saved);
+                Assert.Equal("keep me", p.Text.Text);
             }
         }
 
@@ -215,6 +225,13 @@ namespace pimnote.Tests
             });
         }
 
+        // The Menu button stands at the toolbar's right end, after the recent box and inside the toolbar.
+        static bool menu_button_shown(Pim p)
+        {
+            Rectangle button = p.Do(() => p.Get<ToolStripDropDownButton>("toolStripDropDownButton1").Bounds);
+            return button.X >= p.Do(() => p.Get<ToolStripTextBox>("toolStripTextBox2").Bounds.Right) && button.Right <= p.Do(() => p.Get<ToolStrip>("toolStrip1").Width);
+        }
+
         [Fact]
         public void Fonts_apply_cancel_and_keep_for_the_next_start()
         {
@@ -225,7 +242,7 @@ namespace pimnote.Tests
                 float applied = 0;
                 Func<string> dialog = p.When(f => f.Text == "Font", f =>
                 {
-                    Pim.all(f).OfType<ListBox>().First(l => l.Items.Contains("20")).SelectedItem = "20";
+                    Pim.all(f).OfType<ListBox>().First(l => l.Items.Contains("14")).SelectedItem = "14";
                     Pim.Press(f, "Apply");
                     applied = p.Text.Font.Size;
                     Pim.Press(f, "Cancel");
@@ -233,26 +250,28 @@ namespace pimnote.Tests
                 });
                 p.Click("fontDocumentToolStripMenuItem");
                 dialog();
-                Assert.Equal(20, applied);
+                Assert.Equal(14, applied);
                 Assert.Equal(size, p.Do(() => p.Text.Font.Size));
 
-                dialog = font_ok(p, "20");
+                dialog = font_ok(p, "14");
                 p.Click("fontDocumentToolStripMenuItem");
                 dialog();
-                Assert.Equal(20, p.Do(() => p.Text.Font.Size));
-                Assert.Equal(20, Properties.Settings.Default.FontText.Size);
+                Assert.Equal(14, p.Do(() => p.Text.Font.Size));
+                Assert.Equal(14, Properties.Settings.Default.FontText.Size);
 
-                dialog = font_ok(p, "14");
+                dialog = font_ok(p, "20");
                 p.Click("fontMenuToolStripMenuItem");
                 dialog();
-                Assert.Equal(14, p.Do(() => p.Get<ToolStrip>("toolStrip1").Font.Size));
-                Assert.Equal(14, Properties.Settings.Default.FontMenu.Size);
+                Assert.Equal(20, p.Do(() => p.Get<ToolStrip>("toolStrip1").Font.Size));
+                Assert.Equal(20, Properties.Settings.Default.FontMenu.Size);
+                Assert.True(menu_button_shown(p));
             }
             using (Pim p = new Pim())
             {
                 p.Click("newToolStripMenuItem");
-                Assert.Equal(20, p.Do(() => p.Text.Font.Size));
-                Assert.Equal(14, p.Do(() => p.Get<ToolStripTextBox>("toolStripTextBox1").Font.Size));
+                Assert.Equal(14, p.Do(() => p.Text.Font.Size));
+                Assert.Equal(20, p.Do(() => p.Get<ToolStripTextBox>("toolStripTextBox1").Font.Size));
+                Assert.True(menu_button_shown(p));
             }
             Properties.Settings.Default.Reset();
         }
