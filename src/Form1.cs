@@ -186,6 +186,8 @@ namespace pimnote
             toolStripTextBox2.TextBox.MouseDown += new System.Windows.Forms.MouseEventHandler(this.toolStripTextBox2_MouseDown);
             toolStripTextBox2.TextChanged += new System.EventHandler(this.toolStripTextBox2_TextChanged);
             comboBox2.SelectionChangeCommitted += new System.EventHandler(this.comboBox2_SelectionChangeCommitted);
+            // Enter on the highlighted entry commits it as on Windows: Mono's ComboBox only closes the list.
+            comboBox2.KeyDown += (s, ev) => { if (ev.KeyCode == Keys.Enter && comboBox2.SelectedIndex > -1) comboBox2_SelectionChangeCommitted(s, ev); };
             comboBox2.DropDownClosed += new System.EventHandler(this.comboBox2_DropDownClosed);
             toolStripTextBox2.KeyDown += new System.Windows.Forms.KeyEventHandler(this.toolStripTextBox2_KeyDown);
 
@@ -193,6 +195,7 @@ namespace pimnote
 
             // context menu on right click
             toolStripTextBox2.TextBox.ContextMenuStrip = contextMenuStrip2;
+            toolStripTextBox2.TextBox.ContextMenu = null; // Mono's TextBox shows a menu of its own before the strip
             // 0x1501 sets the cue banner text shown while the box is empty.
             SendMessage(toolStripTextBox2.TextBox.Handle, 0x1501, 0, "Recent Files");
 
@@ -218,6 +221,7 @@ namespace pimnote
 
             // context menu on textbox
             toolStripTextBox1.TextBox.ContextMenuStrip = contextMenuStrip2;
+            toolStripTextBox1.TextBox.ContextMenu = null; // as for the recent box
             // buttons and hide
             toolStripButton2.Click += new System.EventHandler(this.toolStripButton2_Click);
             toolStripButton3.Click += new System.EventHandler(this.toolStripButton3_Click);
@@ -652,6 +656,7 @@ namespace pimnote
                 if (tb.Focused)
                 {
                     tb.Undo();
+                    tb.Invalidate(); // Mono's RichTextBox changes its text on Undo without repainting
                     if (!tb.CanUndo)
                     {
                         tab_change[myfile] = 0;
@@ -669,7 +674,11 @@ namespace pimnote
             {
                 if (tabControl1.SelectedTab == null) return;
                 RichTextBox tb = (RichTextBox)this.tabControl1.SelectedTab.Controls[0];
-                if (tb.Focused) tb.Redo();
+                if (tb.Focused)
+                {
+                    tb.Redo();
+                    tb.Invalidate(); // as after Undo
+                }
             }
         }
 
@@ -791,6 +800,7 @@ namespace pimnote
 
         private void toolStripDropDownButton3_Click(object sender, EventArgs e)
         {
+            stayOnTopToolStripMenuItem.Checked = false; // Leave also unchecks the View menu item
             TopMost = false;
             statusStrip3.Visible = false;
             resize_recent();

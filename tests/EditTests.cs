@@ -70,7 +70,9 @@ namespace pimnote.Tests
                 ToolStripTextBox find = p.Get<ToolStripTextBox>("toolStripTextBox1");
                 ContextMenuStrip boxes = p.Get<ContextMenuStrip>("contextMenuStrip2");
                 p.Do(() => { find.Focus(); find.Text = "term"; find.SelectAll(); });
-                p.Raise(boxes, "OnOpening", new System.ComponentModel.CancelEventArgs());
+                System.Drawing.Point at = p.Do(() => find.TextBox.PointToScreen(new System.Drawing.Point(5, 5)));
+                System.Diagnostics.Process.Start("xdotool", "mousemove " + at.X + " " + at.Y + " click 3 mousemove 0 0").WaitForExit(); // a real right-click; the pointer leaves, or it stays over the next test's toolbar
+                p.Until(() => boxes.Visible); // the program's own menu, not the text box's
                 p.Click("cutToolStripMenuItem2");
                 Assert.Equal("", p.Do(() => find.Text));
                 p.Click("pasteToolStripMenuItem2");

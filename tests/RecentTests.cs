@@ -29,6 +29,13 @@ namespace pimnote.Tests
                 p.Until(() => p.Tabs.TabCount == 1);
                 Assert.Equal(b, p.Do(() => p.Tabs.SelectedTab.Name));
                 Assert.Equal(5, p.Do(() => p.Text.SelectionStart));
+
+                // With the keyboard: Down highlights the first entry, Enter opens it.
+                p.Click("recentFilesToolStripMenuItem");
+                p.Key("toolStripTextBox2", Keys.Down);
+                p.Key("comboBox2", Keys.Enter);
+                p.Until(() => p.Tabs.TabCount == 2);
+                Assert.Equal(a, p.Do(() => p.Tabs.SelectedTab.Name));
             }
         }
 

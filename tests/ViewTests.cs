@@ -17,6 +17,8 @@ namespace pimnote.Tests
                 Assert.True(p.Do(() => p.Form.TopMost && p.Get<StatusStrip>("statusStrip3").Visible));
                 p.Click("toolStripDropDownButton3"); // Leave
                 Assert.False(p.Do(() => p.Form.TopMost || p.Get<StatusStrip>("statusStrip3").Visible));
+                p.Click("stayOnTopToolStripMenuItem"); // after Leave, one press stays on top again
+                Assert.True(p.Do(() => p.Form.TopMost && p.Get<StatusStrip>("statusStrip3").Visible));
 
                 for (int i = 0; i < 3; i++) p.Click("newToolStripMenuItem");
                 Func<string> current = () => p.Do(() => p.Tabs.SelectedTab.Name);
