@@ -79,6 +79,7 @@ namespace pimnote
         bool ignore_find = false;
         bool ignore_hilite = false;
         int caret_position = -1;
+        int print_line = 0; // the first line of the next printed page
         Dictionary<string, List<int>> found_list = new Dictionary<string, List<int>>();
 
         public Form1()
@@ -631,9 +632,11 @@ namespace pimnote
             if (tabControl1.SelectedTab == null) return;
 
             // Adding document name
+            printDocument1.PrintPage -= new System.Drawing.Printing.PrintPageEventHandler(printDocument1_PrintPage); // once, however often Print is chosen
             printDocument1.PrintPage += new System.Drawing.Printing.PrintPageEventHandler(printDocument1_PrintPage);
             printDialog1.Document = printDocument1;
             printDocument1.DocumentName = tabControl1.SelectedTab.Text + " - " + app_name;
+            print_line = 0;
             if (printDialog1.ShowDialog() == DialogResult.OK) printDocument1.Print();
         }
 
@@ -641,7 +644,14 @@ namespace pimnote
         {
             Font font = Properties.Settings.Default.FontText;
             RichTextBox tb = (RichTextBox)this.tabControl1.SelectedTab.Controls[0];
-            e.Graphics.DrawString(tb.Text, font, Brushes.Black, 10, 10);
+            // A page takes the lines that fit its margin height, and the rest go on the next pages.
+            // Mono draws a page in points, and the font at its screen size.
+            float line = Type.GetType("Mono.Runtime") == null ? font.GetHeight(e.Graphics) : font.GetHeight() * 100 / 72;
+            string[] lines = tb.Text.Split('\n');
+            int count = Math.Min(Math.Max(1, (int)(e.MarginBounds.Height / line)), lines.Length - print_line);
+            e.Graphics.DrawString(string.Join("\n", lines, print_line, count), font, Brushes.Black, 10, 10);
+            print_line += count;
+            e.HasMorePages = print_line < lines.Length;
         }
 
         private void undoToolStripMenuItem_Click(object sender, EventArgs e)
