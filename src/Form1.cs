@@ -562,9 +562,10 @@ namespace pimnote
 
         private void remove_opening(string myfile)
         {
-            thread_opening.Remove(myfile);
+            // Loader threads call this too; the list changes on the UI thread, which reads it.
             this.Invoke((MethodInvoker)delegate ()
             {
+                thread_opening.Remove(myfile);
                 if (thread_opening.Count == 0) statusStrip2.Visible = false;
                 else
                 {
@@ -993,9 +994,10 @@ namespace pimnote
 
         private void remove_writing(string myfile)
         {
-            thread_writing.Remove(myfile);
+            // as in remove_opening
             this.Invoke((MethodInvoker)delegate ()
             {
+                thread_writing.Remove(myfile);
                 if (thread_writing.Count == 0) statusStrip4.Visible = false;
                 else
                 {
@@ -2119,12 +2121,13 @@ namespace pimnote
             System.Drawing.Rectangle r = e.Bounds;
 
             if (e.Index == this.tabControl1.SelectedIndex)
-                e.Graphics.FillRectangle(new SolidBrush(Color.FromArgb(153, 255, 0)), r);
+                using (SolidBrush brush = new SolidBrush(Color.FromArgb(153, 255, 0))) e.Graphics.FillRectangle(brush, r);
 
-            Bitmap bmp = new Bitmap(Properties.Resources.close);
+            Bitmap bmp = Properties.Resources.close; // a new bitmap on each read, disposed below
             // The close icon is drawn flush right and centred vertically. tabControl1_MouseDown
             // uses the same rectangle for hit testing.
             e.Graphics.DrawImage(bmp, r.Right - (bmp.Width), r.Top + ((r.Height - bmp.Height) / 2)); // For higher resolution
+            bmp.Dispose();
 
             TabPage tabPage = tabControl1.TabPages[e.Index];
             TextRenderer.DrawText(e.Graphics, tabPage.Text, tabPage.Font, r, tabPage.ForeColor);
@@ -2135,9 +2138,10 @@ namespace pimnote
             for (int i = 0; i < this.tabControl1.TabPages.Count; i++)
             {
                 Rectangle r = this.tabControl1.GetTabRect(i);
-                Bitmap bmp = new Bitmap(Properties.Resources.close);
+                Bitmap bmp = Properties.Resources.close;
                 // e.location is relative value not screen position
                 Rectangle closeButton = new Rectangle(r.Right - bmp.Width, r.Top + ((r.Height - bmp.Height) / 2), bmp.Width, bmp.Height);
+                bmp.Dispose();
                 if (closeButton.Contains(e.Location))
                 {
                     close_tab(i);
@@ -3037,7 +3041,7 @@ namespace pimnote
                 if (bom2 == "00" && bom3 == "00" && bom4 == "FE" && bom5 == "FF"
                     || bom2 == "FF" && bom3 == "FE" && bom4 == "00" && bom5 == "00")
                 {
-                    enc = Encoding.UTF32;
+                    enc = bom2 == "00" ? new UTF32Encoding(true, true) : Encoding.UTF32; // 00 00 FE FF is big-endian
                     bytes = bytes.Skip(4).ToArray(); return true;
                 }
             }
@@ -3045,7 +3049,7 @@ namespace pimnote
             // UTF-16
             if (bom2 == "FE" && bom3 == "FF" || bom2 == "FF" && bom3 == "FE")
             {
-                enc = Encoding.Unicode;
+                enc = bom2 == "FE" ? Encoding.BigEndianUnicode : Encoding.Unicode; // FE FF is big-endian
                 bytes = bytes.Skip(2).ToArray();
                 return true;
             }
@@ -3083,7 +3087,7 @@ namespace pimnote
                     if (c2 < clen)
                     {
                         string z = String.Format("{0:X2}", bytes[c2]);
-                        if (x == "E0" && Regex.IsMatch(y, "[A-B][0-F]") && Regex.IsMatch(y, "[8-B][0-F]")
+                        if (x == "E0" && Regex.IsMatch(y, "[A-B][0-F]") && Regex.IsMatch(z, "[8-B][0-F]")
                             || Regex.IsMatch(x, "E[1-CEF]") && Regex.IsMatch(y, "[8-B][0-F]") && Regex.IsMatch(z, "[8-B][0-F]")
                             || x == "ED" && Regex.IsMatch(y, "[8-9][0-F]") && Regex.IsMatch(z, "[8-B][0-F]")) i = 3;
                         int c3 = chars + 3;
