@@ -80,6 +80,7 @@ namespace pimnote
         bool ignore_hilite = false;
         int caret_position = -1;
         int print_line = 0; // the first line of the next printed page
+        string[] print_lines; // the printed text's lines, split at its first page
         Dictionary<string, List<int>> found_list = new Dictionary<string, List<int>>();
 
         public Form1()
@@ -648,11 +649,11 @@ namespace pimnote
             // A page takes the lines that fit its margin height, and the rest go on the next pages.
             // Mono draws a page in points, and the font at its screen size.
             float line = Type.GetType("Mono.Runtime") == null ? font.GetHeight(e.Graphics) : font.GetHeight() * 100 / 72;
-            string[] lines = tb.Text.Split('\n');
-            int count = Math.Min(Math.Max(1, (int)(e.MarginBounds.Height / line)), lines.Length - print_line);
-            e.Graphics.DrawString(string.Join("\n", lines, print_line, count), font, Brushes.Black, 10, 10);
+            if (print_line == 0) print_lines = tb.Text.Split('\n');
+            int count = Math.Min(Math.Max(1, (int)(e.MarginBounds.Height / line)), print_lines.Length - print_line);
+            e.Graphics.DrawString(string.Join("\n", print_lines, print_line, count), font, Brushes.Black, 10, 10);
             print_line += count;
-            e.HasMorePages = print_line < lines.Length;
+            e.HasMorePages = print_line < print_lines.Length;
         }
 
         private void undoToolStripMenuItem_Click(object sender, EventArgs e)
